@@ -1,0 +1,165 @@
+namespace WindowsFormsApplication1
+{
+    using System;
+    using System.Drawing;
+    using System.IO;
+    using System.Windows.Forms;
+
+    public partial class Main : Form
+    {
+        private void mopen_Click(object sender, MouseEventArgs e)
+        {
+            mseek.ForeColor = Color.FromArgb(199, 199, 199);
+            mcon.ForeColor = Color.FromArgb(199, 199, 199);
+            mdiscon.ForeColor = Color.FromArgb(199, 199, 199);
+            msave.ForeColor = Color.FromArgb(199, 199, 199);
+            mopen.ForeColor = this.mywordgray;
+            msend.ForeColor = Color.FromArgb(199, 199, 199);
+            mget.ForeColor = Color.FromArgb(199, 199, 199);
+            this.selected_pt_pl = null;
+            OpenFileDialog dialog = new OpenFileDialog {
+                RestoreDirectory = true,
+                Filter = "Open Files (*.pat)|*.pat",
+                FilterIndex = 0
+            };
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                string safeFileName = dialog.SafeFileName;
+                // Takes the text after the last dot; the comparison is case-sensitive, so "x.PAT"
+                // is rejected silently.
+                string s1 = safeFileName.Substring(safeFileName.LastIndexOf(".") + 1, (safeFileName.Length - safeFileName.LastIndexOf(".")) - 1);
+                if (s1 != "pat")
+                {
+                    return;
+                }
+                this.readFromFile(dialog.FileName);
+                if (this.serport)
+                {
+                    this.inf(this.cewordsjfs);
+                }
+                Refresh();
+                this.mfreno = 0;
+                this.pwidth = 110;
+                this.refreshPanel(currentPanel);
+                // Runs after the panel refresh so the warning follows the reload, and before
+                // sendalldata; DoEvents lets the message paint first.
+                if (this.error == 1)
+                {
+                    this.error = 0;
+                    this.inf1(this.ceworddqjqcw);
+                    Application.DoEvents();
+                }
+                this.sendalldata();
+                this.label8.ForeColor = this.mywordred;
+                this.label1.ForeColor = this.mywordred;
+                this.label16.ForeColor = this.mywordred;
+                this.label12.ForeColor = this.mywordred;
+                this.label14.ForeColor = this.mywordred;
+                this.label10.ForeColor = this.mywordred;
+                this.label271.ForeColor = this.mywordred;
+                this.label269.ForeColor = this.mywordred;
+                this.label18.ForeColor = this.mywordred;
+                this.label20.ForeColor = this.mywordred;
+                this.label24.ForeColor = this.mywordred;
+                this.label22.ForeColor = this.mywordred;
+                this.label38.ForeColor = this.mywordred;
+                this.label36.ForeColor = this.mywordred;
+                this.label34.ForeColor = this.mywordred;
+                this.label32.ForeColor = this.mywordred;
+                this.label40.ForeColor = this.mywordred;
+                this.label46.ForeColor = this.mywordred;
+                this.label44.ForeColor = this.mywordred;
+                this.label42.ForeColor = this.mywordred;
+                this.label120.ForeColor = this.mywordred;
+                this.label28.ForeColor = this.mywordred;
+                this.label26.ForeColor = this.mywordred;
+                this.label30.ForeColor = this.mywordred;
+                // Once a preset is sent, every mute flag, level and channel value is zeroed, and
+                // the labels above go red to match.
+                this.micmute = this.musmute = this.effmute = this.surmute = this.cenmute = this.swmute = this.echomute = this.revmute = 0;
+                this.slmus = this.slmic = this.slecho = this.slrev = 0;
+                this.srmus = this.srmic = this.srecho = this.srrev = 0;
+                this.cmus = this.cmic = this.cecho = this.crev = 0;
+                this.music_l = this.mic_l = this.music_r = this.mic_r = 0;
+            }
+            else
+            {
+                this.mfreno = 0;
+            }
+        }
+
+        private void readFromFile(string filename)
+        {
+            // Set before the file is read; mopen_Click overwrites it with 110 afterwards.
+            this.pwidth = 0x77;
+            if (File.Exists(filename) && (filename != null))
+            {
+                this.lbdoc.Text = Path.GetFileName(filename);
+                this.defaultValue = File.ReadAllText(filename);
+                this.checkdata(this.defaultValue);
+                this.readdata(this.defaultValue);
+            }
+        }
+
+        /// <summary>
+        /// Clamps a preset text against maxdata and opendata line by line: line i of each is
+        /// "hexkey=hexvalue". If a preset value exceeds the max for the same key, the value from
+        /// opendata replaces it and error is set to 1. Example: max "1A=40", preset "1A=55" gives
+        /// 0x55 &gt; 0x40, so opendata's value is used.
+        /// </summary>
+        private void checkdata(string filename)
+        {
+            this.error = 0;
+            string[] strArray = this.maxdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string defaultValue = filename;
+            string[] strArray2 = defaultValue.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string str2 = this.opendata;
+            string[] strArray3 = str2.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string str3 = "";
+            // Loops over the preset's lines, so maxdata and opendata must have at least as many
+            // lines, or indexing them throws. A trailing "\r\n" makes a final empty line that is
+            // rebuilt as "=".
+            for (int i = 0; i < strArray2.Length; i++)
+            {
+                string[] strArray4 = strArray[i].Split(new char[] { '=' });
+                string[] strArray5 = strArray2[i].Split(new char[] { '=' });
+                int num2 = 0;
+                int num3 = 0;
+                string s = "";
+                int num5 = 0;
+                string str4 = "";
+                int num6 = 0;
+                string[] strArray6 = strArray3[i].Split(new char[] { '=' });
+                // Parse failures are swallowed, so any field still unparsed keeps its default of 0
+                // or "". A non-hex preset value then stays as written, because num5 stays 0 and
+                // never exceeds the max.
+                try
+                {
+                    num2 = Convert.ToInt32(strArray4[1].Trim(), 0x10);
+                    num3 = Convert.ToInt32(strArray4[0].Trim(), 0x10);
+                    s = strArray5[1].Trim();
+                    num5 = Convert.ToInt32(strArray5[1].Trim(), 0x10);
+                    str4 = strArray5[0].Trim();
+                    num6 = Convert.ToInt32(strArray5[0].Trim(), 0x10);
+                }
+                catch
+                {
+                }
+                // Limits apply only when the keys match at the same index; a line out of step with
+                // maxdata is copied unchecked.
+                if (num3 == num6)
+                {
+                    if (num5 > num2)
+                    {
+                        s = strArray6[1].Trim();
+                        this.error = 1;
+                    }
+                }
+                str3 = str3 + str4 + "=" + s + "\r\n";
+            }
+            // The rebuilt text is stored, but readFromFile then passes its own local copy of the
+            // unclamped text to readdata.
+            this.defaultValue = str3;
+        }
+    }
+}
