@@ -1,0 +1,6 @@
+namespace WindowsFormsApplication1
+{
+    public class ModeSelect : System.Windows.Forms.Form
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WindowsFormsApplication1
+{
+    public class SaveModeSelect : System.Windows.Forms.Form
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WindowsFormsApplication1
+{
+    public class Sendorget : System.Windows.Forms.Form
+    {
+    }
+}
