@@ -577,6 +577,7 @@ namespace WindowsFormsApplication1 {
                             continue;
                         }
                     }
+                    pdata[adrs] = adrsValue;
                     // Each band uses three consecutive addresses. The position of a field within
                     // its triple is (adrs-256)%3, and which position holds the frequency, the gain
                     // or the Q depends on where that block starts. For example, 320-256 = 64 and
@@ -841,6 +842,7 @@ namespace WindowsFormsApplication1 {
                 // inverse of the mapping used when the slider is filled.
                 send("17F", ((150 - tb17F.Value) / 2).ToString("X2"));
             }
+            redo_save(savedata(256, 511)); redo_save_set = 0;
         }
 
         private void label123_Click(object sender, MouseEventArgs e) {
@@ -865,6 +867,7 @@ namespace WindowsFormsApplication1 {
             if (serport == true) {
                 send("19A", ((150 - tb19A.Value) / 2).ToString("X2"));
             }
+            redo_save(savedata(256, 511)); redo_save_set = 0;
         }
         /// <summary>
         /// Sets channel 10 to 5 above channel 03, capped at 86. For example, tb03 = 40 gives 45,

@@ -157,8 +157,7 @@ namespace WindowsFormsApplication1
                 }
                 str3 = str3 + str4 + "=" + s + "\r\n";
             }
-            // The rebuilt text is stored, but readFromFile then passes its own local copy of the
-            // unclamped text to readdata.
+            // The rebuilt text is stored, and readFromFile passes it on to readdata.
             this.defaultValue = str3;
         }
     }

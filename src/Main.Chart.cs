@@ -50,6 +50,8 @@ namespace WindowsFormsApplication1
 
         private void chat_Paint(object sender, PaintEventArgs e)
         {
+            // A chart that is shown becomes the current one while the current one is not shown.
+            if (currentPanel.Parent == null || !currentPanel.Visible) currentPanel = (Panel)sender;
             refreshPanel((Panel)sender);
             // The blink of timer4 draws on the chart drawn last, so the one holding the selection goes last.
             if (selected_pt_pl != null && selected_pt_pl.Parent != sender && selected_pt_pl.Parent.Visible) refreshPanel((Panel)selected_pt_pl.Parent);

@@ -148,12 +148,12 @@ namespace WindowsFormsApplication1
             Cut(page, "HIGH CUT", "1E1", "9D", 5, 300, false);
 
             page = Page(tabs, "LEVEL");
-            Levels(page, "MIX", 5, 5, "01 label8 MIC micphase,02 label16 EFF,03 label1 MUSIC,04 label12 SUR,05 label14 CENTER,"
+            Levels(page, "MIX", 5, 5, "01 label8 MIC micphase,02 label16 EFF,03 label1 MUSIC,04 label12 SUR,05 label14 CEN,"
                 + "06 label10 SW swphase,07 label20 MIC-L,08 label22 MIC-R,09 label6 MIC+,0E label18 MAIN-L mainphasel,"
                 + "0F label24 MAIN-R mainphaser,10 label4 MUS+,21 label271 ECHO,22 label269 REV");
-            Levels(page, "SUR / CENTER", 608, 5, "15 label38 SL-MUS slphase,1A label36 SL-ECH,19 label34 SL-MIC,1B label32 SL-REV,"
-                + "14 label40 SR-MUS srphase,17 label46 SR-ECH,16 label44 SR-MIC,18 label42 SR-REV,E4 label120 C-MUS cenphase,"
-                + "1D label28 C-ECH,1C label26 C-MIC,1E label30 C-REV");
+            Levels(page, "SUR / CENTER", 608, 5, "15 label38 SL-MU slphase,1A label36 SL-EC,19 label34 SL-MI,1B label32 SL-RV,"
+                + "14 label40 SR-MU srphase,17 label46 SR-EC,16 label44 SR-MI,18 label42 SR-RV,E4 label120 C-MU cenphase,"
+                + "1D label28 C-EC,1C label26 C-MI,1E label30 C-RV");
             Levels(page, "3 MIC", 5, 300, "6D label23 MUS,6A label25 ECHO,E7 label41 MIC,6B label35 REV");
             L(Add<GroupBox>(page, "", "STEP", 190, 300, 80, 50), "label151", "+", 30, 22, 20).MouseClick += label151_Click;
             L(Add<GroupBox>(page, "", "MONITOR", 280, 300, 80, 50), "label51", "+", 30, 22, 20).MouseClick += label51_Click;
@@ -165,7 +165,7 @@ namespace WindowsFormsApplication1
             string[] captions = { "MIC", "MUSIC L", "MUSIC R", "SUR R", "SUR L", "CENTER", "SW" };
             for (int i = 0; i < speakers.Length; i++)
             {
-                Panel speaker = Add<Panel>(pbox, speakers[i], "", 0, 0, 90, 60);
+                Panel speaker = Add<Panel>(pbox, speakers[i], "", 0, 0, 50, 36);
                 speaker.BackColor = Color.FromArgb(90 + i * 20, 140, 200 - i * 15);
                 On(speaker, "MouseDown", speakers[i] + "_MouseDown");
                 On(speaker, "MouseMove", speakers[i] + "_MouseMove");
