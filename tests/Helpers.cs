@@ -72,7 +72,7 @@ namespace Tests
                 if (dialog == null) return;
                 timer.Stop();
                 seen.Add(dialog.Text + " " + string.Join(" ", All(dialog).Select(c => c.Text)));
-                Control box = All(dialog).FirstOrDefault(c => c is ComboBox && c.Enabled && c.Visible && c.Bottom > dialog.ClientSize.Height - 90);
+                Control box = All(dialog).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
                 if (path != null && box != null) box.Text = path;
                 IButtonControl accept = dialog.AcceptButton ?? All(dialog).OfType<Button>().First();
                 accept.PerformClick();
@@ -163,12 +163,13 @@ namespace Tests
                     frames.Add("NAME " + f[1].ToString("X2") + "=" + f[2].ToString("X2"));
                     return null;
                 }
-                if (f[1] == 0xF6) return new byte[] { 0xFE, 0xF6, 0xF1, 0xFF };
-                if (f[1] == 0xF8 && f[2] <= 4) return Status.Skip((f[2] - 1) * 4).Take(4).ToArray();
-                if (f[1] == 0xF8 && f[2] == 7) return Status.Skip(16).Take(4).ToArray();
-                if (f[1] == 0xFA) return Names;
-                if (f[1] == 0xF8 && (f[2] == 5 || f[2] == 6)) Status[14] = (byte)(f[2] - 5);
-                if (f[1] >= 0xF2 && f[1] <= 0xF5) Status[new int[] { 1, 2, 9, 10 }[f[1] - 0xF2]] = f[2];
+                bool command = f[0] == 0xFE;
+                if (command && f[1] == 0xF6) return new byte[] { 0xFE, 0xF6, 0xF1, 0xFF };
+                if (command && f[1] == 0xF8 && f[2] <= 4) return Status.Skip((f[2] - 1) * 4).Take(4).ToArray();
+                if (command && f[1] == 0xF8 && f[2] == 7) return Status.Skip(16).Take(4).ToArray();
+                if (command && f[1] == 0xFA) return Names;
+                if (command && f[1] == 0xF8 && (f[2] == 5 || f[2] == 6)) Status[14] = (byte)(f[2] - 5);
+                if (command && f[1] >= 0xF2 && f[1] <= 0xF5) Status[new int[] { 1, 2, 9, 10 }[f[1] - 0xF2]] = f[2];
                 frames.Add((f[1] + (f[0] == 0xFD ? 0x100 : 0)).ToString("X2") + "=" + f[2].ToString("X2"));
                 return null;
             }
