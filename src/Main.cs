@@ -20,6 +20,7 @@ namespace WindowsFormsApplication1
             gbgzb = bgzb.Graphics;
             gbgzb.SmoothingMode = SmoothingMode.AntiAlias;
             gbgzb.PixelOffsetMode = PixelOffsetMode.HighSpeed;
+            gbgzb.Clear(panel1.BackColor);
 
             // The 34 px left margin holds the vertical dB labels, and the 14 px bottom margin
             // holds the horizontal ones.
