@@ -8,6 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 using WindowsFormsApplication1;
 
+// Mono's Windows Forms runs one form at a time: the test classes take turns.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
@@ -71,7 +74,9 @@ namespace Tests
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                 if (dialog == null) return;
                 timer.Stop();
-                seen.Add(dialog.Text + " " + string.Join(" ", All(dialog).Select(c => c.Text)));
+                // Mono's message box paints its text itself and keeps it in msgbox_text.
+                FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(dialog.Text + " " + (message == null ? "" : message.GetValue(dialog)) + " " + string.Join(" ", All(dialog).Select(c => c.Text)));
                 Control box = All(dialog).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
                 if (path != null && box != null) box.Text = path;
                 IButtonControl accept = dialog.AcceptButton ?? All(dialog).OfType<Button>().First();
