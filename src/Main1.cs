@@ -551,7 +551,6 @@ namespace WindowsFormsApplication1
                     label149.Text = cewordmmyzcg;
                     textBox1.Text = "";
                     textBox2.ReadOnly = false;
-                    textBox2.Enabled = textBox3.Enabled = button27.Enabled = button8.Enabled = true;
                     textBox2.Enabled = true;
                     textBox3.Enabled = true;
                     button27.Enabled = true;
@@ -561,7 +560,6 @@ namespace WindowsFormsApplication1
                 {
                     label149.Text = cewordmmmmcw;
                     textBox2.ReadOnly = true;
-                    textBox2.Enabled = textBox3.Enabled = button27.Enabled = button8.Enabled = false;
                     textBox2.Enabled = false;
                     textBox3.Enabled = false;
                     textBox1.Text = "";
