@@ -116,23 +116,25 @@ namespace WindowsFormsApplication1
             else if (p == chatp5) { lorder = swlcom + 1; horder = swhcom + 1; }
             else if (p == chatp6) { lorder = cenlcom + 1; horder = cenhcom + 1; }
             bool cuts = c[3] > c[2];
-            string[] kinds = new string[c[0]];
+            // Each band's filter and the cut frequencies are worked out once, not per sample.
+            double[][][] bands = new double[c[0]][][];
             for (int k = 0; k < c[0]; k++)
             {
                 Control label = find("p" + (c[1] + 3 * k + 1).ToString("X2"));
-                kinds[k] = label == null ? "P" : label.Text.Substring(0, 1);
+                bands[k] = biquad(c[1] + 3 * k, label == null ? "P" : label.Text.Substring(0, 1));
             }
+            double low = hexValueTOHZ(pdata[c[3]].ToString("X2")), high = hexValueTOHZ(pdata[c[4]].ToString("X2"));
             int count = (int)(p.Width - margin - startpointx);
             PointF[] curve = new PointF[count];
             for (int i = 0; i < count; i++)
             {
                 double hz = 20 * Math.Pow(1000, i / (double)(count - 1));
                 double db = 0;
-                for (int k = 0; k < c[0]; k++) db += banddb(c[1] + 3 * k, kinds[k], hz);
+                for (int k = 0; k < c[0]; k++) db += banddb(bands[k], hz);
                 if (cuts)
                 {
-                    db -= 10 * Math.Log10(1 + Math.Pow(hexValueTOHZ(pdata[c[3]].ToString("X2")) / hz, 2 * lorder));
-                    db -= 10 * Math.Log10(1 + Math.Pow(hz / hexValueTOHZ(pdata[c[4]].ToString("X2")), 2 * horder));
+                    db -= 10 * Math.Log10(1 + Math.Pow(low / hz, 2 * lorder));
+                    db -= 10 * Math.Log10(1 + Math.Pow(hz / high, 2 * horder));
                 }
                 curve[i] = new PointF(startpointx + i, yofdb(p, db));
             }
@@ -147,8 +149,8 @@ namespace WindowsFormsApplication1
             }
             if (cuts)
             {
-                drawpoint(p, p.Name + "_" + c[3].ToString("X2") + "_L", pimagel, hexValueTOHZ(pdata[c[3]].ToString("X2")), 0);
-                drawpoint(p, p.Name + "_" + c[4].ToString("X2") + "_H", pimageh, hexValueTOHZ(pdata[c[4]].ToString("X2")), 0);
+                drawpoint(p, p.Name + "_" + c[3].ToString("X2") + "_L", pimagel, low, 0);
+                drawpoint(p, p.Name + "_" + c[4].ToString("X2") + "_H", pimageh, high, 0);
             }
             bg.Render(gpmain);
         }
@@ -161,10 +163,10 @@ namespace WindowsFormsApplication1
         }
 
         /// <summary>
-        /// The dB of one band at hz: a peaking biquad at 48 kHz, or a low or high shelf (kind L or H,
-        /// the first letter of its p label).
+        /// One band's biquad at 48 kHz, numerator then denominator: a peaking filter, or a low or
+        /// high shelf (kind L or H, the first letter of its p label).
         /// </summary>
-        private double banddb(int adr, string kind, double hz)
+        private double[][] biquad(int adr, string kind)
         {
             double f0 = hexValueTOHZ(pdata[adr].ToString("X2"));
             double a = Math.Pow(10, hexValueToDB(pdata[adr + 1]) / 40);
@@ -186,8 +188,16 @@ namespace WindowsFormsApplication1
                 b = new double[] { 1 + alpha * a, -2 * cs, 1 - alpha * a };
                 d = new double[] { 1 + alpha / a, -2 * cs, 1 - alpha / a };
             }
+            return new double[][] { b, d };
+        }
+
+        /// <summary>
+        /// The dB of a band's biquad at hz.
+        /// </summary>
+        private static double banddb(double[][] band, double hz)
+        {
             double w = 2 * Math.PI * hz / 48000;
-            return 10 * Math.Log10(power(b, w) / power(d, w));
+            return 10 * Math.Log10(power(band[0], w) / power(band[1], w));
         }
 
         private static double power(double[] k, double w)
@@ -217,7 +227,9 @@ namespace WindowsFormsApplication1
             TrackBarEx current = (TrackBarEx)sender;
             string cmd = current.Name.Replace("tb", "");
             int adr = Convert.ToInt32(cmd, 16);
-            string before = savedata(256, 511);
+            Panel chart = chartOf(adr);
+            // Only EQ edits are undo steps, so only they keep the image from before the change.
+            string before = chart == null ? null : savedata(256, 511);
             int value = current.Value;
             if (current.Minimum < 0)
             {
@@ -236,7 +248,6 @@ namespace WindowsFormsApplication1
                 if (adr >= 0x40 && adr <= 0x53) findyxcl(cmd);
             }
             send(cmd, value.ToString("X2"));
-            Panel chart = chartOf(adr);
             if (chart != null)
             {
                 currentPanel = chart;
