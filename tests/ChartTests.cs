@@ -70,7 +70,7 @@ namespace Tests
                 F.Set(form, "currentPanel", F.Get<Panel>(form, "chatp2"));
                 F.Call(form, "toolStripButton9_Click", null, null);
                 byte[] before = Picture(form);
-                ((ComboBox)form.Controls.Find("comboBoxA0", true)[0]).SelectedIndex = 0;
+                F.Find<ComboBox>(form, "comboBoxA0").SelectedIndex = 0;
                 Assert.Equal(0, F.Get<int>(form, "mmlcom"));
                 Assert.False(before.SequenceEqual(Picture(form)));
                 Assert.True(F.Until(() => unit.Frames.Length == 3));

@@ -26,11 +26,6 @@ namespace Tests
             }
         }
 
-        static T Find<T>(Main form, string name)
-        {
-            return (T)(object)form.Controls.Find(name, true)[0];
-        }
-
         static void Expect(Unit unit, params string[] frames)
         {
             Assert.True(F.Until(() => unit.Frames.Length >= frames.Length));
@@ -113,15 +108,15 @@ namespace Tests
         {
             Connected((form, unit) =>
             {
-                Find<RadioButton>(form, "radioButton3").Checked = true;
+                F.Find<RadioButton>(form, "radioButton3").Checked = true;
                 F.Get<CheckBox>(form, "rbmicopt").Checked = true;
-                Assert.False(Find<RadioButton>(form, "radioButton3").Enabled);
-                Assert.True(Find<RadioButton>(form, "radioButton1").Checked);
-                Find<RadioButton>(form, "rinon").Checked = true;
-                Find<RadioButton>(form, "radioButton6").Checked = true;
-                Find<RadioButton>(form, "radioButton11").Checked = true;
-                Find<RadioButton>(form, "radioButton12").Checked = true;
-                Find<RadioButton>(form, "radioButton16").Checked = true;
+                Assert.False(F.Find<RadioButton>(form, "radioButton3").Enabled);
+                Assert.True(F.Find<RadioButton>(form, "radioButton1").Checked);
+                F.Find<RadioButton>(form, "rinon").Checked = true;
+                F.Find<RadioButton>(form, "radioButton6").Checked = true;
+                F.Find<RadioButton>(form, "radioButton11").Checked = true;
+                F.Find<RadioButton>(form, "radioButton12").Checked = true;
+                F.Find<RadioButton>(form, "radioButton16").Checked = true;
                 Assert.True(F.Until(() => unit.Frames.LastOrDefault() == "E3=00"));
                 Assert.Equal("11=02", unit.Frames[0]);
                 Assert.Equal(new[] { "11=10", "6F=01", "12=01", "0D=01", "25=01", "E3=00" }, unit.Frames.Skip(unit.Frames.Length - 6));
@@ -133,7 +128,7 @@ namespace Tests
         {
             Connected((form, unit) =>
             {
-                F.Call(Find<Button>(form, "button9"), "OnClick", EventArgs.Empty);
+                F.Call(F.Find<Button>(form, "button9"), "OnClick", EventArgs.Empty);
                 Expect(unit, "E2=18");
             });
         }

@@ -98,7 +98,7 @@ namespace Tests
                 F.Call(form, "swin_clik", null, null);
                 Assert.Equal(0x20, F.Get<TrackBarEx>(form, "tb06").Value);
                 Assert.Equal(40, F.Get<TrackBarEx>(form, "tb1CF").Value);
-                Assert.Equal(2, ((ComboBox)form.Controls.Find("comboBox9E", true)[0]).SelectedIndex);
+                Assert.Equal(2, F.Find<ComboBox>(form, "comboBox9E").SelectedIndex);
                 Assert.Equal(2, F.Get<int>(form, "swlcom"));
                 Assert.True(F.Until(() => unit.Frames.Length == 3));
                 Assert.Equal(new[] { "06=20", "1CF=14", "9E=02" }, unit.Frames);
@@ -135,7 +135,7 @@ namespace Tests
                 Assert.Equal(0x2A, image[0x0E]);
                 Assert.Equal(0x1B, image[0x0F]);
                 Assert.Equal(0x2A, F.Get<TrackBarEx>(form, "tb0E").Value);
-                Assert.Equal("27", form.Controls.Find("lb0F", true)[0].Text);
+                Assert.Equal("27", F.Find<Label>(form, "lb0F").Text);
                 Assert.Equal(0x10, image[0x01]);
             }
         }

@@ -37,6 +37,14 @@ namespace Tests
         }
 
         /// <summary>
+        /// A control that the form holds by name only, with no field of its own.
+        /// </summary>
+        public static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
         /// Pumps the message loop until the condition holds or two seconds pass.
         /// </summary>
         public static bool Until(Func<bool> condition)

@@ -18,7 +18,7 @@ namespace Tests
                 Assert.Equal(0x56, F.Get<TrackBarEx>(form, "tb0E").Value);
                 Assert.Equal("16", F.Get<Label>(form, "lb01").Text);
                 Assert.Equal("55", F.Get<TextBox>(form, "ib140").Text);
-                Assert.Equal(3, ((ComboBox)form.Controls.Find("comboBoxA0", true)[0]).SelectedIndex);
+                Assert.Equal(3, F.Find<ComboBox>(form, "comboBoxA0").SelectedIndex);
                 // Every chart has drawn its points: the hidden point panels moved off the origin.
                 foreach (string chart in new[] { "chatp1", "chatp2", "chatp3", "chatp4", "chatp5", "chatp6", "chatp7", "chatp8", "chatp9", "chatp10" })
                 {
