@@ -842,7 +842,6 @@ namespace WindowsFormsApplication1 {
                 // inverse of the mapping used when the slider is filled.
                 send("17F", ((150 - tb17F.Value) / 2).ToString("X2"));
             }
-            redo_save(savedata(256, 511)); redo_save_set = 0;
         }
 
         private void label123_Click(object sender, MouseEventArgs e) {
@@ -867,7 +866,6 @@ namespace WindowsFormsApplication1 {
             if (serport == true) {
                 send("19A", ((150 - tb19A.Value) / 2).ToString("X2"));
             }
-            redo_save(savedata(256, 511)); redo_save_set = 0;
         }
         /// <summary>
         /// Sets channel 10 to 5 above channel 03, capped at 86. For example, tb03 = 40 gives 45,

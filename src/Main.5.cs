@@ -83,7 +83,6 @@ namespace WindowsFormsApplication1
             // The panel is redrawn with width 125 so the curve reflects the new setting.
             pwidth = 125;
             refreshPanel(currentPanel);
-            redo_save(savedata(256, 511)); redo_save_set = 0;
         }
 
         #region public void getallw2(); //include serial port

@@ -227,6 +227,12 @@ namespace WindowsFormsApplication1
             B(page, "bcopyp11", "COPY P11", 620, 225, 90).Click += bcopyp11_Click;
 
             ResumeLayout(false);
+            // Mono keeps a window made before its parent's under a parking window, and one hidden then
+            // (chatp10, drawn by initChat) never moves under its page: the form, the tabs and that page
+            // get their windows first.
+            IntPtr made = Handle;
+            made = tabs.Handle;
+            made = chatp10.Parent.Handle;
         }
 
         private T Add<T>(Control parent, string name, string text, int x, int y, int w, int h) where T : Control, new()

@@ -107,9 +107,30 @@ namespace Tests
                 F.Call(form, "micloud", null, null);
                 Assert.Same(F.Get<Panel>(form, "chatp1"), F.Get<Panel>(form, "currentPanel"));
                 Assert.True(F.Get<TextBox>(form, "ib140").Enabled);
+                Panel loud = F.Get<Panel>(form, "chatp10");
+                form.Show();
+                F.Find<TabControl>(form, "tabs").SelectedIndex = 1;
                 F.Call(form, "musloud", null, null);
-                Assert.Same(F.Get<Panel>(form, "chatp10"), F.Get<Panel>(form, "currentPanel"));
+                Assert.Same(loud, F.Get<Panel>(form, "currentPanel"));
                 Assert.False(F.Get<TrackBarEx>(form, "tb17F").Enabled);
+                // The chart is on screen: its background and its curve are there.
+                Assert.True(F.Until(() => OnScreen(loud, Color.FromArgb(36, 40, 46)) > 50000 && OnScreen(loud, Color.FromArgb(44, 199, 88)) > 500));
+            }
+        }
+
+        /// <summary>
+        /// How many of the screen's pixels where the panel stands have the colour.
+        /// </summary>
+        static int OnScreen(Panel p, Color color)
+        {
+            using (Bitmap b = new Bitmap(p.Width, p.Height))
+            {
+                using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(p.PointToScreen(Point.Empty), Point.Empty, p.Size);
+                int count = 0;
+                for (int x = 0; x < b.Width; x++)
+                    for (int y = 0; y < b.Height; y++)
+                        if (b.GetPixel(x, y).ToArgb() == color.ToArgb()) count++;
+                return count;
             }
         }
 

@@ -51,8 +51,10 @@ namespace Tests
             {
                 string path = Temp("preset.PAT");
                 File.WriteAllText(path, F.Get<string>(form, "opendata").Replace("03=10", "03=20"));
-                F.Answer(path);
+                var seen = F.Answer(path);
                 F.Call(form, "mopen_Click", null, null);
+                Assert.StartsWith("OK ", seen.Single());
+                Assert.Contains(path, seen.Single());
                 Assert.Equal(0x10, F.Get<TrackBarEx>(form, "tb03").Value);
             }
         }

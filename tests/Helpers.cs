@@ -71,7 +71,8 @@ namespace Tests
 
         /// <summary>
         /// Answers the next modal window (a file dialog or a message box): types the path into its
-        /// file name box when given one, then presses its default button.
+        /// file name box when given one, then presses its default button. Returns what it saw: the
+        /// window's result, then its title and texts.
         /// </summary>
         public static List<string> Answer(string path)
         {
@@ -82,13 +83,14 @@ namespace Tests
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
                 if (dialog == null) return;
                 timer.Stop();
-                // Mono's message box paints its text itself and keeps it in msgbox_text.
-                FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen.Add(dialog.Text + " " + (message == null ? "" : message.GetValue(dialog)) + " " + string.Join(" ", All(dialog).Select(c => c.Text)));
                 Control box = All(dialog).FirstOrDefault(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
                 if (path != null && box != null) box.Text = path;
+                // Mono's message box paints its text itself and keeps it in msgbox_text.
+                FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                string texts = dialog.Text + " " + (message == null ? "" : message.GetValue(dialog)) + " " + string.Join(" ", All(dialog).Select(c => c.Text));
                 IButtonControl accept = dialog.AcceptButton ?? All(dialog).OfType<Button>().First();
                 accept.PerformClick();
+                seen.Add(dialog.DialogResult + " " + texts);
             };
             timer.Start();
             return seen;

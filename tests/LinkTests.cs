@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
+using CSharpWin;
 using WindowsFormsApplication1;
 using Xunit;
 
@@ -149,7 +150,14 @@ namespace Tests
             }
             using (Main unconnected = new Main())
             {
+                TrackBarEx gain = F.Get<TrackBarEx>(unconnected, "tb141");
+                gain.Value = 130;
+                F.Call(unconnected, "tbs", gain, EventArgs.Empty);
+                Assert.NotEqual(0, F.Get<int>(unconnected, "redo_page"));
                 F.Call(unconnected, "Main_FormClosing", null, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                // The close clears the undo ring.
+                Assert.Equal(0, F.Get<int>(unconnected, "redo_page"));
+                Assert.Equal("", F.Get<string>(unconnected, "sys2"));
             }
         }
 
