@@ -28,14 +28,6 @@ namespace Tests
             }
         }
 
-        static void Slide(Main form, string name, int value)
-        {
-            TrackBarEx slider = F.Get<TrackBarEx>(form, name);
-            slider.Value = value;
-            F.Call(form, "tbs", slider, EventArgs.Empty);
-            F.Call(form, "tb_EditEnd", slider, EventArgs.Empty);
-        }
-
         [Fact]
         public void GainSliderRedrawsItsChartAndSends()
         {
@@ -48,7 +40,7 @@ namespace Tests
                 Control point = F.Get<Panel>(form, "chatp1").Controls["chatp1_141_1"];
                 int y = point.Top;
                 unit.Clear();
-                Slide(form, "tb141", 130);
+                F.Slide(form, "tb141", 130);
                 Assert.Equal("13.0", F.Get<TextBox>(form, "ib141").Text);
                 Assert.True(point.Top < y);
                 Assert.False(before.SequenceEqual(Picture(form)));
@@ -64,7 +56,7 @@ namespace Tests
             {
                 F.Connect(form, unit);
                 unit.Clear();
-                Slide(form, "tb17C", 1000);
+                F.Slide(form, "tb17C", 1000);
                 Assert.Equal("1000", F.Get<TextBox>(form, "ib17C").Text);
                 Assert.True(F.Get<Panel>(form, "chatp1").Controls["chatp1_17C_L"].Left > 300);
                 F.Set(form, "currentPanel", F.Get<Panel>(form, "chatp2"));
@@ -83,7 +75,7 @@ namespace Tests
         {
             using (Main form = new Main())
             {
-                Slide(form, "tb17F", 100);
+                F.Slide(form, "tb17F", 100);
                 byte[] peak = Picture(form);
                 F.Call(form, "label101_Click", null, null);
                 Assert.Equal("L01", F.Get<Label>(form, "p17F").Text);
@@ -160,8 +152,8 @@ namespace Tests
             {
                 F.Connect(form, unit);
                 TrackBarEx gain = F.Get<TrackBarEx>(form, "tb141");
-                Slide(form, "tb141", 130);
-                Slide(form, "tb141", 100);
+                F.Slide(form, "tb141", 130);
+                F.Slide(form, "tb141", 100);
                 unit.Clear();
                 F.Call(form, "undo_Click", null, null);
                 Assert.Equal("13.0", F.Get<TextBox>(form, "ib141").Text);
@@ -182,7 +174,7 @@ namespace Tests
         {
             using (Main form = new Main())
             {
-                for (int i = 1; i <= 11; i++) Slide(form, "tb141", 150 - 2 * i);
+                for (int i = 1; i <= 11; i++) F.Slide(form, "tb141", 150 - 2 * i);
                 // Eleven edits fill slots 2..10, 1 and 2 again: the newest is slot 2.
                 Assert.Equal(2, F.Get<int>(form, "redo_page"));
                 Assert.Contains("141=0B", F.Get<string>(form, "sys2"));
@@ -201,7 +193,7 @@ namespace Tests
             {
                 F.Connect(form, unit);
                 unit.Clear();
-                Slide(form, "tb44", 60);
+                F.Slide(form, "tb44", 60);
                 Assert.Equal(1, F.Get<int>(form, "inoyx2"));
                 Assert.Equal(Color.FromArgb(110, 50, 50), F.Get<Label>(form, "lbyxmain").ForeColor);
                 Assert.True(F.Until(() => unit.Frames.Contains("44=3C")));

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CSharpWin;
 using WindowsFormsApplication1;
 
 // Mono's Windows Forms runs one form at a time: the test classes take turns.
@@ -34,6 +35,17 @@ namespace Tests
         {
             MethodInfo m = o.GetType().GetMethods(Flags).First(x => x.Name == name && x.GetParameters().Length == args.Length);
             return m.Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Moves a slider as one edit: its Scroll handler, then the end of the edit.
+        /// </summary>
+        public static void Slide(Main form, string name, int value)
+        {
+            TrackBarEx slider = Get<TrackBarEx>(form, name);
+            slider.Value = value;
+            Call(form, "tbs", slider, EventArgs.Empty);
+            Call(form, "tb_EditEnd", slider, EventArgs.Empty);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
-using CSharpWin;
 using WindowsFormsApplication1;
 using Xunit;
 
@@ -150,9 +149,7 @@ namespace Tests
             }
             using (Main unconnected = new Main())
             {
-                TrackBarEx gain = F.Get<TrackBarEx>(unconnected, "tb141");
-                gain.Value = 130;
-                F.Call(unconnected, "tbs", gain, EventArgs.Empty);
+                F.Slide(unconnected, "tb141", 130);
                 Assert.NotEqual(0, F.Get<int>(unconnected, "redo_page"));
                 F.Call(unconnected, "Main_FormClosing", null, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 // The close clears the undo ring.
