@@ -9,18 +9,18 @@ namespace WindowsFormsApplication1 {
 
         #region 类 Main 的方法 选择音频类型方式
         private void radioButton3_CheckedChanged(object sender, EventArgs e) {//关
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("11", "02");
             }
         }
         private void radioButton31_CheckedChanged(object sender, EventArgs e) {//开
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("11", "04");
             }
         }
 
         private void radioButton21_CheckedChanged(object sender, EventArgs e) {//自动
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("11", "05");
             }
         }
@@ -72,21 +72,21 @@ namespace WindowsFormsApplication1 {
         /// The 800 ms sleep runs even when no port is open, and it blocks the UI thread.
         /// </summary>
         private void rinoff_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("6f", "00");
             }
             Thread.Sleep(800);
         }
 
         private void rinon_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("6f", "01");
             }
             Thread.Sleep(800);
         }
 
         private void rinonp11_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("6f", "02");
             }
             Thread.Sleep(800);
@@ -95,13 +95,13 @@ namespace WindowsFormsApplication1 {
 
         #region 类 Main 的方法 支持回放方式
         private void radioButton6_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("12", "01");
             }
         }
 
         private void radioButton5_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("12", "00");
             }
         }
@@ -133,38 +133,38 @@ namespace WindowsFormsApplication1 {
 
         #region 类 Main 的方法 颈圈麦选择方式
         private void radioButton11_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("0d", "01");
             }
         }
 
         private void radioButton10_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("0d", "00");
             }
 
         }
 
         private void radioButton9_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("0b", "01");
             }
         }
 
         private void radioButton8_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("0b", "00");
             }
         }
 
         private void radioButton13_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("25", "00");
             }
         }
 
         private void radioButton12_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("25", "01");
             }
         }
@@ -172,13 +172,13 @@ namespace WindowsFormsApplication1 {
 
         #region 类 Main 的方法 左右声道模式
         private void radioButton17_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("E3", "01");
             }
         }
 
         private void radioButton16_CheckedChanged(object sender, EventArgs e) {
-            if (serport == true) {
+            if (serport == true && ((RadioButton)sender).Checked) {
                 send("E3", "00");
             }
         }
@@ -214,6 +214,7 @@ namespace WindowsFormsApplication1 {
         }
 
         protected override void OnResize(EventArgs e) {
+            base.OnResize(e);
             pwidth = 150;
         }
         private void button2_Click(object sender, EventArgs e) {
@@ -421,7 +422,7 @@ namespace WindowsFormsApplication1 {
         }
 
         private void button24_Click(object sender, EventArgs e) {
-            send("E2", "06");//46dB -14dBu
+            send("E2", "07");//50dB -10dBu
         }
 
         private void button25_Click(object sender, EventArgs e) {

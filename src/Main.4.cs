@@ -25,10 +25,10 @@ namespace WindowsFormsApplication1
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string safeFileName = dialog.SafeFileName;
-                // Takes the text after the last dot; the comparison is case-sensitive, so "x.PAT"
-                // is rejected silently.
+                // Takes the text after the last dot; the comparison ignores case, so "x.PAT"
+                // opens too.
                 string s1 = safeFileName.Substring(safeFileName.LastIndexOf(".") + 1, (safeFileName.Length - safeFileName.LastIndexOf(".")) - 1);
-                if (s1 != "pat")
+                if (s1.ToLower() != "pat")
                 {
                     return;
                 }
@@ -116,11 +116,15 @@ namespace WindowsFormsApplication1
             string str2 = this.opendata;
             string[] strArray3 = str2.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string str3 = "";
-            // Loops over the preset's lines, so maxdata and opendata must have at least as many
-            // lines, or indexing them throws. A trailing "\r\n" makes a final empty line that is
-            // rebuilt as "=".
+            // Loops over the preset's lines; a line past the end of maxdata or opendata is copied
+            // unchecked. A trailing "\r\n" makes a final empty line that is rebuilt as "=".
             for (int i = 0; i < strArray2.Length; i++)
             {
+                if (i >= strArray.Length || i >= strArray3.Length)
+                {
+                    str3 = str3 + strArray2[i] + "\r\n";
+                    continue;
+                }
                 string[] strArray4 = strArray[i].Split(new char[] { '=' });
                 string[] strArray5 = strArray2[i].Split(new char[] { '=' });
                 int num2 = 0;
@@ -138,8 +142,8 @@ namespace WindowsFormsApplication1
                     num2 = Convert.ToInt32(strArray4[1].Trim(), 0x10);
                     num3 = Convert.ToInt32(strArray4[0].Trim(), 0x10);
                     s = strArray5[1].Trim();
-                    num5 = Convert.ToInt32(strArray5[1].Trim(), 0x10);
                     str4 = strArray5[0].Trim();
+                    num5 = Convert.ToInt32(strArray5[1].Trim(), 0x10);
                     num6 = Convert.ToInt32(strArray5[0].Trim(), 0x10);
                 }
                 catch

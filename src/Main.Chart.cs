@@ -89,6 +89,7 @@ namespace WindowsFormsApplication1
             int[] c = p.Tag as int[];
             if (c == null) return;
             if (bg != null) bg.Dispose();
+            if (gpmain != null) gpmain.Dispose();
             gpmain = p.CreateGraphics();
             bg = BufferedGraphicsManager.Current.Allocate(gpmain, p.ClientRectangle);
             gbg = bg.Graphics;
@@ -96,17 +97,18 @@ namespace WindowsFormsApplication1
             gbg.SmoothingMode = SmoothingMode.AntiAlias;
             Pen grid = new Pen(Color.FromArgb(75, 80, 86), 1f);
             Font font = new Font("Verdana", 6f, FontStyle.Regular);
+            SolidBrush hzbrush = new SolidBrush(wordhz), dbbrush = new SolidBrush(worddb);
             float bottom = yofdb(p, -30);
             foreach (int hz in new int[] { 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000, 20000 })
             {
                 float x = xofhz(p, hz);
                 gbg.DrawLine(grid, x, startpointy, x, bottom);
-                gbg.DrawString(hz < 1000 ? hz.ToString() : (hz / 1000) + "k", font, new SolidBrush(wordhz), x - 8, bottom + 3);
+                gbg.DrawString(hz < 1000 ? hz.ToString() : (hz / 1000) + "k", font, hzbrush, x - 8, bottom + 3);
             }
             for (int db = 20; db >= -30; db -= 10)
             {
                 gbg.DrawLine(grid, startpointx, yofdb(p, db), p.Width - margin, yofdb(p, db));
-                gbg.DrawString(db + "dB", font, new SolidBrush(worddb), 4, zeropointy - db * unitLength / 10);
+                gbg.DrawString(db + "dB", font, dbbrush, 4, zeropointy - db * unitLength / 10);
             }
 
             int lorder = 2, horder = 2;
@@ -138,7 +140,8 @@ namespace WindowsFormsApplication1
                 }
                 curve[i] = new PointF(startpointx + i, yofdb(p, db));
             }
-            gbg.DrawLines(new Pen(linem, 2f), curve);
+            Pen line = new Pen(linem, 2f);
+            gbg.DrawLines(line, curve);
 
             for (int k = 0; k < c[0]; k++)
             {
@@ -153,6 +156,11 @@ namespace WindowsFormsApplication1
                 drawpoint(p, p.Name + "_" + c[4].ToString("X2") + "_H", pimageh, high, 0);
             }
             bg.Render(gpmain);
+            grid.Dispose();
+            font.Dispose();
+            hzbrush.Dispose();
+            dbbrush.Dispose();
+            line.Dispose();
         }
 
         private void drawpoint(Panel p, string name, Image img, double hz, double db)

@@ -208,7 +208,7 @@ namespace WindowsFormsApplication1
             Radios(page, "LEFT/RIGHT", 515, 80, 160, "radioButton17 ON,radioButton16 OFF");
             Radios(page, "MODE", 685, 80, 180, "radioButton18 MODE-0,radioButton19 MODE-1");
             GroupBox sens = Add<GroupBox>(page, "", "SENSITIVITY", 5, 150, 1160, 56);
-            string[] db = { "72dB", "70dB", "72dB", "76dB", "80dB", "84dB", "88dB", "80dB", "24dB", "26dB", "30dB", "34dB", "38dB", "42dB", "46dB", "46dB", "54dB" };
+            string[] db = { "72dB", "70dB", "72dB", "76dB", "80dB", "84dB", "88dB", "80dB", "24dB", "26dB", "30dB", "34dB", "38dB", "42dB", "46dB", "50dB", "54dB" };
             for (int i = 0; i < db.Length; i++)
             {
                 On(B(sens, "button" + (9 + i), db[i], 8 + i * 67, 20, 62), "Click", "button" + (9 + i) + "_Click");

@@ -12,6 +12,8 @@ namespace WindowsFormsApplication1
     {
         private void drawyx_zb(Panel panel1, TrackBarEx tba, TrackBarEx tbratio, int who)
         {
+            if (bgzb != null) bgzb.Dispose();
+            if (gpanel != null) gpanel.Dispose();
             gpanel = panel1.CreateGraphics();
             ctxzb = BufferedGraphicsManager.Current;
             // The back buffer covers the whole panel, so every element is drawn off-screen and
@@ -35,6 +37,8 @@ namespace WindowsFormsApplication1
             int h6 = height / 6;
 
             Pen pen1 = new Pen(Color.FromArgb(80, 85, 80), 1.0f);
+            Font font1 = new Font("Verdana", 6f, FontStyle.Regular);
+            SolidBrush brush1 = new SolidBrush(Color.FromArgb(135, 133, 133));
 
             // Seven lines bound six cells; the left labels run from 20 dB down to -100 dB and the
             // bottom labels from -100 dB up to 20 dB.
@@ -48,14 +52,14 @@ namespace WindowsFormsApplication1
                 if (xpos == "20") xpos = " 20";
                 if (db == "0") db = " 0";
 
-                gbgzb.DrawString(xpos + "dB", new Font("Verdana", 6f, FontStyle.Regular),
-                    new SolidBrush(Color.FromArgb(135, 133, 133)), 2f, y + h6 * i - 4);
+                gbgzb.DrawString(xpos + "dB", font1,
+                    brush1, 2f, y + h6 * i - 4);
 
                 //좌변
                 gbgzb.DrawLine(pen1, new Point(x, y + h6 * i), new PointF(x + w6 * 6, y + h6 * i));
 
-                gbgzb.DrawString(db + "dB", new Font("Verdana", 6f, FontStyle.Regular),
-                    new SolidBrush(Color.FromArgb(135, 133, 133)), x + w6 * i - 11, y + 6 * h6 + 3);
+                gbgzb.DrawString(db + "dB", font1,
+                    brush1, x + w6 * i - 11, y + 6 * h6 + 3);
 
                 //하변
                 gbgzb.DrawLine(pen1, new Point(x + w6 * i, y), new PointF(x + w6 * i, y + h6 * 6));
@@ -76,6 +80,7 @@ namespace WindowsFormsApplication1
             // of 1 reaches the top edge and a ratio of 2 reaches halfway.
             Point pc = new Point(x + w6 * 6, pb.Y - (pb.Y - y) / potpos);
 
+            pen1.Dispose();
             pen1 = new Pen(linem, 2.0f);
 
             // The rounded knee needs 33 px on each side of the threshold. Nearer the right edge,
@@ -99,9 +104,11 @@ namespace WindowsFormsApplication1
                 gbgzb.DrawLine(pen1, pb, pc);
             }
 
+            pen1.Dispose();
             pen1 = new Pen(Color.FromArgb(65, 65, 80), 1.0f);   //아웃라인 경계선
             gbgzb.DrawLine(pen1, new Point(pb.X, y + h6 * 6), pb);
 
+            pen1.Dispose();
             pen1 = new Pen(Color.FromArgb(164, 199, 188), 2.0f);  // 컴프레서 곡선에 점 표시
             gbgzb.DrawArc(pen1, pb.X - 5, pb.Y - 5, 10, 10, 0, 360);
 
@@ -135,6 +142,7 @@ namespace WindowsFormsApplication1
 
             }
 
+            pen1.Dispose();
             pen1 = new Pen(Color.FromArgb(110, 120, 120), 2.0f); ;
             gbgzb.DrawLines(pen1, pArray);
 
@@ -142,6 +150,8 @@ namespace WindowsFormsApplication1
 
 
             int fonth = 14;
+            Font titlefont = new Font("Verdana", fonth, FontStyle.Regular);
+            SolidBrush titlebrush = new SolidBrush(Color.FromArgb(77, 77, 77));
             int xpostitle = x + 5;
             int ypostitle = y + 1;
 
@@ -149,40 +159,45 @@ namespace WindowsFormsApplication1
             if (who == 1)
             {
                 gbgzb.DrawString("MIC AUTO GAIN",
-                        new Font("Verdana", fonth, FontStyle.Regular),
-                        new SolidBrush(Color.FromArgb(77, 77, 77)), xpostitle, ypostitle
+                        titlefont,
+                        titlebrush, xpostitle, ypostitle
                       );
             }
             else if (who == 2)
             {
                 gbgzb.DrawString("MUSIC COMPRESSOR",
-                    new Font("Verdana", fonth, FontStyle.Regular),
-                    new SolidBrush(Color.FromArgb(77, 77, 77)), xpostitle, ypostitle
+                    titlefont,
+                    titlebrush, xpostitle, ypostitle
                   );
             }
             else if (who == 3)
             {
                 gbgzb.DrawString("SUR COMPRESSOR",
-                        new Font("Verdana", fonth, FontStyle.Regular),
-                        new SolidBrush(Color.FromArgb(77, 77, 77)), xpostitle, ypostitle
+                        titlefont,
+                        titlebrush, xpostitle, ypostitle
                       );
             }
             else if (who == 4)
             {
                 gbgzb.DrawString("OUT1 COMPRESSOR ",
-                        new Font("Verdana", fonth, FontStyle.Regular),
-                        new SolidBrush(Color.FromArgb(77, 77, 77)), xpostitle, ypostitle
+                        titlefont,
+                        titlebrush, xpostitle, ypostitle
                       );
             }
             else if (who == 5)
             {
                 gbgzb.DrawString("OUT2 COMPRESSOR",
-                        new Font("Verdana", fonth, FontStyle.Regular),
-                        new SolidBrush(Color.FromArgb(77, 77, 77)), xpostitle, ypostitle
+                        titlefont,
+                        titlebrush, xpostitle, ypostitle
                       );
             }
 
             bgzb.Render(gpanel);
+            pen1.Dispose();
+            font1.Dispose();
+            brush1.Dispose();
+            titlefont.Dispose();
+            titlebrush.Dispose();
 
         }
     }

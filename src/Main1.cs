@@ -514,11 +514,11 @@ namespace WindowsFormsApplication1
             if (serport)
             {
                 button26_Click(sender, null);
-                string s = "alrm";
+                string s = null;
                 try
                 {
                     // Worked example: lb03 starting with "05" and lb01 starting with "03" give
-                    // "17" + "24" = "1724". Non-numeric labels leave s as "alrm", and only the
+                    // "17" + "24" = "1724". Non-numeric labels leave s null, and only the
                     // stored code can then match.
                     int num = Convert.ToInt32(lb03.Text.Substring(0, 2)) + 12;
                     int num2 = Convert.ToInt32(lb01.Text.Substring(0, 2)) + 21;
@@ -527,11 +527,11 @@ namespace WindowsFormsApplication1
                 catch
                 {
                 }
-                string str = "alrm";
+                string str = null;
                 try
                 {
                     // If byteToHexStr writes two characters per byte, these four characters are
-                    // status bytes 1 and 2.
+                    // status bytes 1 and 2. With no status dump read, str stays null.
                     str = mdata.Substring(2, 4);
                 }
                 catch
@@ -539,7 +539,8 @@ namespace WindowsFormsApplication1
                 }
                 string text = "";
                 // Only an entry of exactly four characters is compared. Anything else stays "" and
-                // fails, because neither candidate can be empty.
+                // fails, because neither candidate can be empty; an unread candidate is null and
+                // matches no entry.
                 if (textBox1.Text.Length == 4)
                 {
                     text = textBox1.Text.Substring(0, 4);
@@ -778,8 +779,8 @@ namespace WindowsFormsApplication1
                 textBox2.Text = mdata.Substring(18, 4);
                 mm1234pre = textBox2.Text;
                 string text = mdata.Substring(28, 2);
-                // Setting Checked here raises the CheckedChanged handlers, which send F8 commands
-                // back to the unit.
+                // Setting Checked here raises the CheckedChanged handler of a button that becomes
+                // checked, which sends its F8 command back to the unit.
                 if (text == "00")
                 {
                     radioButton18.Checked = true;
@@ -849,16 +850,18 @@ namespace WindowsFormsApplication1
 
         /// <summary>
         /// CheckedChanged fires both when a button becomes checked and when it becomes unchecked,
-        /// so one switch between the pair runs both handlers.
+        /// so each handler sends its mode only for the button that is now checked.
         /// </summary>
         private void radioButton18_CheckedChanged(object sender, EventArgs e)
         {
+            if (!radioButton18.Checked) return;
             send("F8", "05");
             Thread.Sleep(500);
         }
 
         private void radioButton19_CheckedChanged(object sender, EventArgs e)
         {
+            if (!radioButton19.Checked) return;
             send("F8", "06");
             Thread.Sleep(500);
         }
@@ -1070,10 +1073,10 @@ namespace WindowsFormsApplication1
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 string path = sfd.FileName;
-                // The extension check is case-sensitive, so a name ending in ".MAIN" is not saved.
+                // The extension check ignores case, so a name ending in ".MAIN" is saved too.
                 string filetype = path.Substring(sfd.FileName.LastIndexOf("\\") + 1);
                 string type = filetype.Substring(filetype.LastIndexOf(".") + 1, filetype.Length - filetype.LastIndexOf(".") - 1);
-                if (type != "main")
+                if (type.ToLower() != "main")
                 {
                     return;
                 }
@@ -1195,7 +1198,7 @@ namespace WindowsFormsApplication1
             {               
                 string path = sfd.SafeFileName;
                 string filetype = path.Substring(path.LastIndexOf(".") + 1, path.Length - path.LastIndexOf(".") - 1);                
-                if (filetype != "main")
+                if (filetype.ToLower() != "main")
                 {
                     return;
                 }
@@ -1227,7 +1230,7 @@ namespace WindowsFormsApplication1
             {
                 string path = sfd.SafeFileName;
                 string filetype = path.Substring(path.LastIndexOf(".") + 1, path.Length - path.LastIndexOf(".") - 1);
-                if (filetype != "sw")
+                if (filetype.ToLower() != "sw")
                 {
                     return;
                 }

@@ -118,8 +118,8 @@ namespace Tests
                 F.Find<RadioButton>(form, "radioButton12").Checked = true;
                 F.Find<RadioButton>(form, "radioButton16").Checked = true;
                 Assert.True(F.Until(() => unit.Frames.LastOrDefault() == "E3=00"));
-                Assert.Equal("11=02", unit.Frames[0]);
-                Assert.Equal(new[] { "11=10", "6F=01", "12=01", "0D=01", "25=01", "E3=00" }, unit.Frames.Skip(unit.Frames.Length - 6));
+                // The option moves INPUT from OFF to MODE-0; the button left sends nothing.
+                Assert.Equal(new[] { "11=02", "11=00", "11=10", "6F=01", "12=01", "0D=01", "25=01", "E3=00" }, unit.Frames);
             });
         }
 
@@ -129,7 +129,8 @@ namespace Tests
             Connected((form, unit) =>
             {
                 F.Call(F.Find<Button>(form, "button9"), "OnClick", EventArgs.Empty);
-                Expect(unit, "E2=18");
+                F.Call(F.Find<Button>(form, "button24"), "OnClick", EventArgs.Empty);
+                Expect(unit, "E2=18", "E2=07");
             });
         }
 

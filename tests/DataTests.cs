@@ -27,7 +27,8 @@ namespace Tests
                 F.Connect(form, unit);
                 string image = F.Get<string>(form, "opendata").Replace("01=10", "01=60").Replace("03=10", "03=20").Replace("17F=4B", "17F=32");
                 string path = Temp("preset.pat");
-                File.WriteAllText(path, image);
+                // Two blank lines more than maxdata and opendata hold.
+                File.WriteAllText(path, image + "\r\n\r\n");
                 unit.Clear();
                 F.Answer(path);
                 F.Call(form, "mopen_Click", null, null);
@@ -45,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OpenIgnoresAnUpperCaseExtension()
+        public void OpenAcceptsAnUpperCaseExtension()
         {
             using (Main form = new Main())
             {
@@ -55,7 +56,7 @@ namespace Tests
                 F.Call(form, "mopen_Click", null, null);
                 Assert.StartsWith("OK ", seen.Single());
                 Assert.Contains(path, seen.Single());
-                Assert.Equal(0x10, F.Get<TrackBarEx>(form, "tb03").Value);
+                Assert.Equal(0x20, F.Get<TrackBarEx>(form, "tb03").Value);
             }
         }
 

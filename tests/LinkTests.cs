@@ -89,6 +89,17 @@ namespace Tests
                 F.Call(form, "button8_Click_1", null, null);
                 Assert.Equal("0042", F.Get<TextBox>(form, "textBox2").Text);
             }
+            using (Main unread = new Main())
+            {
+                // Linked but no status read, and a one-digit level label: no entry is the code.
+                F.Set(unread, "serport", true);
+                F.Set(unread, "setwifi", 1);
+                F.Slide(unread, "tb01", 5);
+                F.Get<TextBox>(unread, "textBox1").Text = "alrm";
+                F.Call(unread, "button28_Click", null, null);
+                Assert.Equal(F.Get<string>(unread, "cewordmmmmcw"), F.Get<Label>(unread, "label149").Text);
+                Assert.False(F.Get<Button>(unread, "button27").Enabled);
+            }
         }
 
         [Fact]
@@ -100,8 +111,11 @@ namespace Tests
                 F.Connect(form, unit);
                 F.Get<RadioButton>(form, "radioButton19").Checked = true;
                 Assert.True(F.Until(() => unit.Status[14] == 1));
+                unit.Clear();
                 F.Get<RadioButton>(form, "radioButton18").Checked = true;
                 Assert.True(F.Until(() => unit.Status[14] == 0));
+                // Only the mode chosen goes out, not the one left.
+                Assert.Equal(new[] { "F8=05" }, unit.Frames);
             }
         }
 
