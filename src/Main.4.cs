@@ -28,7 +28,7 @@ namespace WindowsFormsApplication1
                 // Takes the text after the last dot; the comparison ignores case, so "x.PAT"
                 // opens too.
                 string s1 = safeFileName.Substring(safeFileName.LastIndexOf(".") + 1, (safeFileName.Length - safeFileName.LastIndexOf(".")) - 1);
-                if (s1.ToLower() != "pat")
+                if (s1.ToLowerInvariant() != "pat")
                 {
                     return;
                 }

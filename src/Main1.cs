@@ -1076,7 +1076,7 @@ namespace WindowsFormsApplication1
                 // The extension check ignores case, so a name ending in ".MAIN" is saved too.
                 string filetype = path.Substring(sfd.FileName.LastIndexOf("\\") + 1);
                 string type = filetype.Substring(filetype.LastIndexOf(".") + 1, filetype.Length - filetype.LastIndexOf(".") - 1);
-                if (type.ToLower() != "main")
+                if (type.ToLowerInvariant() != "main")
                 {
                     return;
                 }
@@ -1198,7 +1198,7 @@ namespace WindowsFormsApplication1
             {               
                 string path = sfd.SafeFileName;
                 string filetype = path.Substring(path.LastIndexOf(".") + 1, path.Length - path.LastIndexOf(".") - 1);                
-                if (filetype.ToLower() != "main")
+                if (filetype.ToLowerInvariant() != "main")
                 {
                     return;
                 }
@@ -1230,7 +1230,7 @@ namespace WindowsFormsApplication1
             {
                 string path = sfd.SafeFileName;
                 string filetype = path.Substring(path.LastIndexOf(".") + 1, path.Length - path.LastIndexOf(".") - 1);
-                if (filetype.ToLower() != "sw")
+                if (filetype.ToLowerInvariant() != "sw")
                 {
                     return;
                 }
