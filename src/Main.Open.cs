@@ -27,8 +27,8 @@ namespace WindowsFormsApplication1
                 string safeFileName = dialog.SafeFileName;
                 // Takes the text after the last dot; the comparison ignores case, so "x.PAT"
                 // opens too.
-                string s1 = safeFileName.Substring(safeFileName.LastIndexOf(".") + 1, (safeFileName.Length - safeFileName.LastIndexOf(".")) - 1);
-                if (s1.ToLowerInvariant() != "pat")
+                string extension = safeFileName.Substring(safeFileName.LastIndexOf(".") + 1, (safeFileName.Length - safeFileName.LastIndexOf(".")) - 1);
+                if (extension.ToLowerInvariant() != "pat")
                 {
                     return;
                 }
@@ -107,62 +107,60 @@ namespace WindowsFormsApplication1
         /// opendata replaces it and error is set to 1. Example: max "1A=40", preset "1A=55" gives
         /// 0x55 &gt; 0x40, so opendata's value is used.
         /// </summary>
-        private void checkdata(string filename)
+        private void checkdata(string text)
         {
             this.error = 0;
-            string[] strArray = this.maxdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-            string defaultValue = filename;
-            string[] strArray2 = defaultValue.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-            string str2 = this.opendata;
-            string[] strArray3 = str2.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-            string str3 = "";
+            string[] maxLines = this.maxdata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string[] lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string[] openLines = this.opendata.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            string checkedText = "";
             // Loops over the preset's lines; a line past the end of maxdata or opendata is copied
             // unchecked. A trailing "\r\n" makes a final empty line that is rebuilt as "=".
-            for (int i = 0; i < strArray2.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (i >= strArray.Length || i >= strArray3.Length)
+                if (i >= maxLines.Length || i >= openLines.Length)
                 {
-                    str3 = str3 + strArray2[i] + "\r\n";
+                    checkedText = checkedText + lines[i] + "\r\n";
                     continue;
                 }
-                string[] strArray4 = strArray[i].Split(new char[] { '=' });
-                string[] strArray5 = strArray2[i].Split(new char[] { '=' });
-                int num2 = 0;
-                int num3 = 0;
-                string s = "";
-                int num5 = 0;
-                string str4 = "";
-                int num6 = 0;
-                string[] strArray6 = strArray3[i].Split(new char[] { '=' });
+                string[] maxPair = maxLines[i].Split(new char[] { '=' });
+                string[] pair = lines[i].Split(new char[] { '=' });
+                int maxValue = 0;
+                int maxKey = 0;
+                string valueText = "";
+                int value = 0;
+                string keyText = "";
+                int key = 0;
+                string[] openPair = openLines[i].Split(new char[] { '=' });
                 // Parse failures are swallowed, so any field still unparsed keeps its default of 0
-                // or "". A non-hex preset value then stays as written, because num5 stays 0 and
+                // or "". A non-hex preset value then stays as written, because value stays 0 and
                 // never exceeds the max.
                 try
                 {
-                    num2 = Convert.ToInt32(strArray4[1].Trim(), 0x10);
-                    num3 = Convert.ToInt32(strArray4[0].Trim(), 0x10);
-                    s = strArray5[1].Trim();
-                    str4 = strArray5[0].Trim();
-                    num5 = Convert.ToInt32(strArray5[1].Trim(), 0x10);
-                    num6 = Convert.ToInt32(strArray5[0].Trim(), 0x10);
+                    maxValue = Convert.ToInt32(maxPair[1].Trim(), 0x10);
+                    maxKey = Convert.ToInt32(maxPair[0].Trim(), 0x10);
+                    valueText = pair[1].Trim();
+                    keyText = pair[0].Trim();
+                    value = Convert.ToInt32(pair[1].Trim(), 0x10);
+                    key = Convert.ToInt32(pair[0].Trim(), 0x10);
                 }
                 catch
                 {
                 }
                 // Limits apply only when the keys match at the same index; a line out of step with
                 // maxdata is copied unchecked.
-                if (num3 == num6)
+                if (maxKey == key)
                 {
-                    if (num5 > num2)
+                    if (value > maxValue)
                     {
-                        s = strArray6[1].Trim();
+                        valueText = openPair[1].Trim();
                         this.error = 1;
                     }
                 }
-                str3 = str3 + str4 + "=" + s + "\r\n";
+                checkedText = checkedText + keyText + "=" + valueText + "\r\n";
             }
             // The rebuilt text is stored, and readFromFile passes it on to readdata.
-            this.defaultValue = str3;
+            this.defaultValue = checkedText;
         }
     }
 }
