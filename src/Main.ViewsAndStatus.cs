@@ -910,8 +910,8 @@ namespace WindowsFormsApplication1
             send("0E", "00");
             Thread.Sleep(5);
             // The sum is the whole mask, so every other channel's bit is sent again unchanged.
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             send("0E", this.tb0E.Value.ToString("X2"));
         }
@@ -933,8 +933,8 @@ namespace WindowsFormsApplication1
             send("0F", "00");
             Thread.Sleep(5);
 
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             send("0F", this.tb0F.Value.ToString("X2"));
         }
@@ -955,8 +955,8 @@ namespace WindowsFormsApplication1
             send("E4", "00");
             Thread.Sleep(5);
 
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             send("E4", this.tbE4.Value.ToString("X2"));
         }
@@ -1006,8 +1006,8 @@ namespace WindowsFormsApplication1
             send("15", "00");
             Thread.Sleep(5);
 
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             send("15", this.tb15.Value.ToString("X2"));
         }
@@ -1028,8 +1028,8 @@ namespace WindowsFormsApplication1
             send("14", "00");
             Thread.Sleep(5);
 
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             send("14", this.tb14.Value.ToString("X2"));
         }
@@ -1054,8 +1054,8 @@ namespace WindowsFormsApplication1
             autovolf("01", tb01.Value);
             Thread.Sleep(5);
 
-            int num6 = (mainps + surps + cenps + micps + lmainps) + lsurps;
-            send("5F", num6.ToString("X2"));
+            int mask = mainps + surps + cenps + micps + lmainps + lsurps;
+            send("5F", mask.ToString("X2"));
             Thread.Sleep(15);
             autovolz("01", tb01.Value);
         }
@@ -1086,8 +1086,8 @@ namespace WindowsFormsApplication1
                 string[] split = out1.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                 string[] split2;
                 out1 = "";
-                int select = 0;
-                int indexi = 0;
+                int value = 0;
+                int key = 0;
                 int k;
                 // Lines 6-7 are written under keys 07 and 08 (k + 1), not under the key in the
                 // line. A value that fails to parse writes the previous line's value again.
@@ -1097,11 +1097,11 @@ namespace WindowsFormsApplication1
                     split2 = txt.Split('=');
                     try
                     {
-                        select = Convert.ToInt32(split2[1].Trim(), 16);
-                        indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                        value = Convert.ToInt32(split2[1].Trim(), 16);
+                        key = Convert.ToInt32(split2[0].Trim(), 16);
                     }
                     catch { }
-                    out1 = out1 + (1 + k).ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                    out1 = out1 + (1 + k).ToString("X2") + "=" + value.ToString("X2") + "\r\n";
                 }
 
                 // Lines 13-14 are written the same way under keys 0E and 0F.
@@ -1111,11 +1111,11 @@ namespace WindowsFormsApplication1
                     split2 = txt.Split('=');
                     try
                     {
-                        select = Convert.ToInt32(split2[1].Trim(), 16);
-                        indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                        value = Convert.ToInt32(split2[1].Trim(), 16);
+                        key = Convert.ToInt32(split2[0].Trim(), 16);
                     }
                     catch { }
-                    out1 = out1 + (1 + k).ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                    out1 = out1 + (1 + k).ToString("X2") + "=" + value.ToString("X2") + "\r\n";
                 }
 
 
@@ -1125,55 +1125,55 @@ namespace WindowsFormsApplication1
                 split2 = txt94.Split('=');
                 try
                 {
-                    select = Convert.ToInt32(split2[1].Trim(), 16);
-                    indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                    value = Convert.ToInt32(split2[1].Trim(), 16);
+                    key = Convert.ToInt32(split2[0].Trim(), 16);
                 }
                 catch { }
 
-                out1 = out1 + indexi.ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                out1 = out1 + key.ToString("X2") + "=" + value.ToString("X2") + "\r\n";
 
-                string txt301 = split[300 + 1];
+                string txt301 = split[301];
                 split2 = txt301.Split('=');
                 try
                 {
-                    select = Convert.ToInt32(split2[1].Trim(), 16);
-                    indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                    value = Convert.ToInt32(split2[1].Trim(), 16);
+                    key = Convert.ToInt32(split2[0].Trim(), 16);
                 }
                 catch { }
 
-                out1 = out1 + indexi.ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                out1 = out1 + key.ToString("X2") + "=" + value.ToString("X2") + "\r\n";
 
-                string txt302 = split[300 + 2];
+                string txt302 = split[302];
                 split2 = txt302.Split('=');
                 try
                 {
-                    select = Convert.ToInt32(split2[1].Trim(), 16);
-                    indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                    value = Convert.ToInt32(split2[1].Trim(), 16);
+                    key = Convert.ToInt32(split2[0].Trim(), 16);
                 }
                 catch { }
 
-                out1 = out1 + indexi.ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                out1 = out1 + key.ToString("X2") + "=" + value.ToString("X2") + "\r\n";
 
-                string txt168 = split[150 + 18];
+                string txt168 = split[168];
                 split2 = txt168.Split('=');
                 // These two lines are parsed outside a try, so a malformed line throws out of the
                 // handler and nothing is written.
-                select = Convert.ToInt32(split2[1].Trim(), 16);
-                indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                value = Convert.ToInt32(split2[1].Trim(), 16);
+                key = Convert.ToInt32(split2[0].Trim(), 16);
 
-                out1 = out1 + indexi.ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                out1 = out1 + key.ToString("X2") + "=" + value.ToString("X2") + "\r\n";
 
-                string txt169 = split[150 + 19];
+                string txt169 = split[169];
                 split2 = txt169.Split('=');
-                select = Convert.ToInt32(split2[1].Trim(), 16);
-                indexi = Convert.ToInt32(split2[0].Trim(), 16);
+                value = Convert.ToInt32(split2[1].Trim(), 16);
+                key = Convert.ToInt32(split2[0].Trim(), 16);
 
-                out1 = out1 + indexi.ToString("X2") + "=" + (select).ToString("X2") + "\r\n";
+                out1 = out1 + key.ToString("X2") + "=" + value.ToString("X2") + "\r\n";
 
 
                 // savedata is given 272 and 301. Its lines are appended after the single entries
                 // above.
-                out1 += savedata(150 + 122, 150 + 20 + 131);
+                out1 += savedata(272, 301);
 
                 System.IO.File.WriteAllText(sfd.FileName, out1);
                 lbdoc.Text = System.IO.Path.GetFileName(sfd.FileName);
