@@ -17,67 +17,66 @@ namespace WindowsFormsApplication1
             // xxcombox set to 1 stops programmatic selection changes from being echoed back to the
             // device.
             if (xxcombox == 1) return;
-            newComboBox _combobox1 = (newComboBox)sender;
+            newComboBox combo = (newComboBox)sender;
 
-            string bcmd = _combobox1.Name;
             // The control name after "comboBox" is used as the command address. The selected index
             // is sent as two hex digits.
-            string acmd = bcmd.Replace("comboBox", "");
-            int acmp = _combobox1.SelectedIndex;
-            send(acmd, acmp.ToString("X2"));
+            string cmd = combo.Name.Replace("comboBox", "");
+            int index = combo.SelectedIndex;
+            send(cmd, index.ToString("X2"));
 
             // After the slope or type changes, the paired crossover frequency is sent again, and
             // the index is kept for redrawing.
-            if (acmd == "A0")
+            if (cmd == "A0")
             {
                 send("19C", HZToIntVal(tb19C.Value).ToString("X2"));
-                mmlcom = acmp;
+                mmlcom = index;
             }
-            else if (acmd == "A1")
+            else if (cmd == "A1")
             {
                 send("19D", HZToIntVal(tb19D.Value).ToString("X2"));
-                mmhcom = acmp;
+                mmhcom = index;
             }
 
-            if (acmd == "A9")
+            if (cmd == "A9")
             {
                 send("12E", HZToIntVal(tb12E.Value).ToString("X2"));
-                muslcom = acmp;
+                muslcom = index;
             }
-            else if (acmd == "AA")
+            else if (cmd == "AA")
             {
                 send("12F", HZToIntVal(tb12F.Value).ToString("X2"));
-                mushcom = acmp;
+                mushcom = index;
             }
-            else if (acmd == "AB")
+            else if (cmd == "AB")
             {
                 send("1AD", HZToIntVal(tb1AD.Value).ToString("X2"));
-                surlcom = acmp;
+                surlcom = index;
             }
-            else if (acmd == "AC")
+            else if (cmd == "AC")
             {
                 send("1AE", HZToIntVal(tb1AE.Value).ToString("X2"));
-                surhcom = acmp;
+                surhcom = index;
             }
-            else if (acmd == "AD")
+            else if (cmd == "AD")
             {
                 send("1E0", HZToIntVal(tb1E0.Value).ToString("X2"));
-                cenlcom = acmp;
+                cenlcom = index;
             }
-            else if (acmd == "9D")
+            else if (cmd == "9D")
             {
                 send("1E1", HZToIntVal(tb1E1.Value).ToString("X2"));
-                cenhcom = acmp;
+                cenhcom = index;
             }
-            else if (acmd == "9E")
+            else if (cmd == "9E")
             {
                 send("1CF", HZToIntVal(tb1CF.Value).ToString("X2"));
-                swlcom = acmp;
+                swlcom = index;
             }
-            else if (acmd == "9F")
+            else if (cmd == "9F")
             {
                 send("1D0", HZToIntVal(tb1D0.Value).ToString("X2"));
-                swhcom = acmp;
+                swhcom = index;
             }
 
             // The panel is redrawn with width 125 so the curve reflects the new setting.
@@ -90,7 +89,7 @@ namespace WindowsFormsApplication1
         {
             // The buffer is refilled from zeros, so a failed or short read leaves zeros where the
             // names should be.
-            buffer = new byte[255];
+            buffer = new byte[buffersize];
 
             send("fa", "03");
 
@@ -178,11 +177,11 @@ namespace WindowsFormsApplication1
 
             // This converts pmode to a 1-based label. pmode 0 shows "DSP P16" and pmode 15 shows
             // "DSP P01".
-            int aaa; aaa = 16 - pmode;
-            if (aaa < 10)
-                mdsp.Text = "DSP P0" + System.Convert.ToString(aaa);
+            int number = 16 - pmode;
+            if (number < 10)
+                mdsp.Text = "DSP P0" + System.Convert.ToString(number);
             else 
-                mdsp.Text = "DSP P" + System.Convert.ToString(aaa);
+                mdsp.Text = "DSP P" + System.Convert.ToString(number);
             mdsp.Refresh();
 
             // flash mlock name
@@ -223,29 +222,29 @@ namespace WindowsFormsApplication1
             // allw2 holds two hex digits per byte. For example, pm 2 with dspnamenum 12 gives byte
             // 87, which is hex index 174.
             int n = 63 + pm * dspnamenum;
-            string a = "            ";
+            string hex = "            ";
             try
             {
                 // This always takes 12 bytes. If allw2 is too short, the twelve-space default is
                 // kept.
-                a = allw2.Substring(n * 2, 12 * 2);
+                hex = allw2.Substring(n * 2, dspnamenum * 2);
             }
             catch { }
-            a = a.PadRight(12, ' ');
-            string b = "";
+            hex = hex.PadRight(12, ' ');
+            string name = "";
 
             for (int i = 0; i < dspnamenum; i++)
             {
-                string c = a.Substring(i * 2, 2);
-                int aa = Convert.ToInt32(c, 16);
+                string pair = hex.Substring(i * 2, 2);
+                int code = Convert.ToInt32(pair, 16);
                 // Codes outside 32 to 125 become spaces, and all spaces are removed below. Stored
                 // names therefore never contain spaces.
-                if (aa < 32 || aa > 125) aa = 32;// set 32 for bad data
-                char bb = Convert.ToChar(aa);
-                b += Convert.ToString(bb);
+                if (code < 32 || code > 125) code = 32;// set 32 for bad data
+                char ch = Convert.ToChar(code);
+                name += Convert.ToString(ch);
             }
-            b = b.Replace(" ", "");
-            return b;
+            name = name.Replace(" ", "");
+            return name;
         }
 
         // pdspname[16] to mcu special char
@@ -256,20 +255,18 @@ namespace WindowsFormsApplication1
             sendwait = 0;// edit 07/28
             // This uses the same address layout as mcu2st: byte 63 plus pm times dspnamenum plus
             // the character index.
-            string a = pdspname[pm].PadRight(12, ' ');
-            string bbb = a.Replace(" ", "");
+            string name = pdspname[pm].PadRight(dspnamenum, ' ');
+            string trimmed = name.Replace(" ", "");
             // An all-blank name sends nothing, so the device keeps the name it already had in that
             // slot.
-            if (bbb.Length == 0) return;
+            if (trimmed.Length == 0) return;
             for (int i = 0; i < dspnamenum; i++)
             {
-                string b = a.Substring(i, 1);
-                char c = Convert.ToChar(b);
-                int aa = Convert.ToInt32(c);
-                if (aa < 32 || aa > 125) aa = 32;// set 32 for bad data
+                int code = name[i];
+                if (code < 32 || code > 125) code = 32;// set 32 for bad data
                 // One FE, address, value, FC command is sent per character, with a short wait
                 // between characters.
-                cmdone = "FE" + (63 + pm * dspnamenum + i).ToString("X2") + aa.ToString("X2") + "FC";
+                cmdone = "FE" + (63 + pm * dspnamenum + i).ToString("X2") + code.ToString("X2") + "FC";
                 besend = hexStrTobyte(cmdone);
                 spw(besend);
                 wait(1);
@@ -510,79 +507,78 @@ namespace WindowsFormsApplication1
         #region eff d09 Hall1 Hall2 Room1 Room2 Plate Vocal Chorus Stage
         private void lbhall1_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.Label hh = new System.Windows.Forms.Label();
-            hh = sender as System.Windows.Forms.Label;
+            System.Windows.Forms.Label label = sender as System.Windows.Forms.Label;
             // Only a label that is not highlighted applies a preset. Clicking a highlighted one
             // just clears its highlight.
-            if (hh.BackColor == Color.Transparent)
+            if (label.BackColor == Color.Transparent)
             {
                 // Each check highlights the matching label and clears the rest, so at most one
                 // preset stays highlighted.
-                if (hh.Text == "HALL1")
+                if (label.Text == "HALL1")
                 {
                     lbhall1.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_hall1);
                 }
                 else lbhall1.BackColor = Color.Transparent;
 
-                if (hh.Text == "HALL2")
+                if (label.Text == "HALL2")
                 {
                     lbhall2.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_hall2);
                 }
                 else lbhall2.BackColor = Color.Transparent;
 
-                if (hh.Text == "ROOM1")
+                if (label.Text == "ROOM1")
                 {
                     lbroom1.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_room1);
                 }
                 else lbroom1.BackColor = Color.Transparent;
 
-                if (hh.Text == "ROOM2")
+                if (label.Text == "ROOM2")
                 {
                     lbroom2.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_room2);
                 }
                 else lbroom2.BackColor = Color.Transparent;
 
-                if (hh.Text == "PLATE")
+                if (label.Text == "PLATE")
                 {
                     lbplate.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_plate);
                 }
                 else lbplate.BackColor = Color.Transparent;
 
-                if (hh.Text == "VOCAL")
+                if (label.Text == "VOCAL")
                 {
                     lbvocal.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_vocal);
                 }
                 else lbvocal.BackColor = Color.Transparent;
 
-                if (hh.Text == "CHORUS")
+                if (label.Text == "CHORUS")
                 {
                     lbchorus.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_chorus);
                 }
                 else lbchorus.BackColor = Color.Transparent;
 
-                if (hh.Text == "STAGE")
+                if (label.Text == "STAGE")
                 {
                     lbstage.BackColor = Color.FromArgb(221, 235, 239);
-                    hh.Refresh();
+                    label.Refresh();
                     this.read_eff(eff_stage);
                 }
                 else lbstage.BackColor = Color.Transparent;
             }
-            else hh.BackColor = Color.Transparent;
+            else label.BackColor = Color.Transparent;
         }
 
         #region read_eff
@@ -606,8 +602,8 @@ namespace WindowsFormsApplication1
             {
                 // The path is relative, so the help file is looked up in the current working
                 // directory.
-                FileInfo hh = new FileInfo("DSP HELP.rtf");
-                if (hh.Exists)
+                FileInfo help = new FileInfo("DSP HELP.rtf");
+                if (help.Exists)
                 {
                     System.Diagnostics.Process.Start("DSP HELP.rtf");
                 }
@@ -618,8 +614,8 @@ namespace WindowsFormsApplication1
             }
             else
             {
-                FileInfo hh = new FileInfo("DSP HELPen.rtf");
-                if (hh.Exists)
+                FileInfo help = new FileInfo("DSP HELPen.rtf");
+                if (help.Exists)
                 {
                     System.Diagnostics.Process.Start("DSP HELPen.rtf");
                 }
