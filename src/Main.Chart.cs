@@ -12,7 +12,7 @@ namespace WindowsFormsApplication1
         private Graphics gpmain, gbg, gpanel, gbgzb;
         private BufferedGraphics bg, bgzb;
         private BufferedGraphicsContext ctxzb;
-        private Point musicLP_ps;
+        private Point mousedown_ps;
 
         /// <summary>
         /// Band k of the chart has its frequency at start+3k, gain at start+3k+1 and Q at
