@@ -284,29 +284,29 @@ namespace WindowsFormsApplication1 {
         /// </summary>
         void precomname(string filename) {//pre-read setting.ini
             if (File.Exists(filename)) {
-                string str = File.ReadAllText(filename);
-                string[] sArray = str.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                string text = File.ReadAllText(filename);
+                string[] lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
                 // The PORT line is read outside any try, so a file with fewer than two lines, or
                 // with no '=' on line 1, throws out of this method.
-                string str1 = sArray[1];
-                string[] str2 = str1.Split('=');
-                string str3 = str2[1];
+                string line = lines[1];
+                string[] pair = line.Split('=');
+                string value = pair[1];
                 serialPort1.Close();
-                serialPort1.PortName = str3;
+                serialPort1.PortName = value;
                 // Each optional entry has its own empty catch, so a missing or malformed LAN,
                 // wifi, ip or port line leaves that field unchanged and reading continues with the
                 // next one.
                 try {
-                    str1 = sArray[5];
-                    str2 = str1.Split('=');
-                    str3 = str2[1];
-                    languige = Convert.ToInt32(str3);
+                    line = lines[5];
+                    pair = line.Split('=');
+                    value = pair[1];
+                    languige = Convert.ToInt32(value);
                 } catch { }
                 try {
-                    str1 = sArray[6];
-                    str2 = str1.Split('=');
-                    str3 = str2[1];
-                    setwifi = Convert.ToInt32(str3);
+                    line = lines[6];
+                    pair = line.Split('=');
+                    value = pair[1];
+                    setwifi = Convert.ToInt32(value);
                     if (setwifi == 1) {
                         usbdriver.Text = "WIFI";
                     } else {
@@ -314,9 +314,9 @@ namespace WindowsFormsApplication1 {
                     }
                 } catch { }
                 try {
-                    str1 = sArray[7];
-                    str2 = str1.Split('=');
-                    host = str2[1];
+                    line = lines[7];
+                    pair = line.Split('=');
+                    host = pair[1];
                     host = host.Replace(" ", "");
                     if (setwifi == 1) {
 
@@ -325,13 +325,13 @@ namespace WindowsFormsApplication1 {
                 } catch { }
 
                 try {
-                    str1 = sArray[8];
-                    str2 = str1.Split('=');
-                    str3 = str2[1];
-                    str3 = str3.Replace(" ", "");
-                    port = Convert.ToInt32(str3);
+                    line = lines[8];
+                    pair = line.Split('=');
+                    value = pair[1];
+                    value = value.Replace(" ", "");
+                    port = Convert.ToInt32(value);
                     if (setwifi == 1) {
-                        boxport.Text = str3;
+                        boxport.Text = value;
                     }
                 } catch { }
 

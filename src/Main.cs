@@ -44,15 +44,15 @@ namespace WindowsFormsApplication1
             // bottom labels from -100 dB up to 20 dB.
             for (int i = 0; i < 7; i++)
             {
-                string xpos = (20 - i * 20).ToString();
+                string leftdb = (20 - i * 20).ToString();
                 string db = (-100 + i * 20).ToString();
 
                 // Leading spaces right-align the shorter labels with the three-character ones.
-                if (xpos == "0") xpos = "   0";
-                if (xpos == "20") xpos = " 20";
+                if (leftdb == "0") leftdb = "   0";
+                if (leftdb == "20") leftdb = " 20";
                 if (db == "0") db = " 0";
 
-                gbgzb.DrawString(xpos + "dB", font1,
+                gbgzb.DrawString(leftdb + "dB", font1,
                     brush1, 2f, y + h6 * i - 4);
 
                 //좌변
@@ -143,7 +143,7 @@ namespace WindowsFormsApplication1
             }
 
             pen1.Dispose();
-            pen1 = new Pen(Color.FromArgb(110, 120, 120), 2.0f); ;
+            pen1 = new Pen(Color.FromArgb(110, 120, 120), 2.0f);
             gbgzb.DrawLines(pen1, pArray);
 
 
