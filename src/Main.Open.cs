@@ -141,8 +141,8 @@ namespace WindowsFormsApplication1
                     maxKey = Convert.ToInt32(maxPair[0].Trim(), 0x10);
                     valueText = pair[1].Trim();
                     keyText = pair[0].Trim();
-                    value = Convert.ToInt32(pair[1].Trim(), 0x10);
-                    key = Convert.ToInt32(pair[0].Trim(), 0x10);
+                    value = Convert.ToInt32(valueText, 0x10);
+                    key = Convert.ToInt32(keyText, 0x10);
                 }
                 catch
                 {
